@@ -31,16 +31,16 @@ public class FrameController : MonoBehaviour {
 	private bool _ShowFrameNumber=false;
 
 	[SerializeField, Candlelight.PropertyBackingField]
-	private FrameNumber _FrameNumber=FrameNumber.N1;
+	private FrameNumber _FrameNumber=FrameNumber.Frame1;
 
 	[SerializeField, Candlelight.PropertyBackingField]
 	private Ratio _AspectRatio=Ratio._3x4;
 
 	[SerializeField, Candlelight.PropertyBackingField]
-	private FrameModel _FrameModel=FrameModel.M1;
+	private FrameModel _FrameModel=FrameModel.ModelType1;
 
 	[SerializeField, Candlelight.PropertyBackingField]
-	private FrameTexture _FrameTexture=FrameTexture.T1;
+	private FrameTexture _FrameTexture=FrameTexture.Black;
 
 	[SerializeField, Candlelight.PropertyBackingField]
 	private ImageBackground _ImageBackground=ImageBackground.B1;

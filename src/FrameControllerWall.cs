@@ -28,9 +28,9 @@ public class FrameControllerWall : MonoBehaviour
 	[SerializeField, Candlelight.PropertyBackingField]
 	private int _FrameNumber;
 	[SerializeField, Candlelight.PropertyBackingField]
-	private FrameModel _FrameModel = FrameModel.M1;
+	private FrameModel _FrameModel = FrameModel.ModelType1;
 	[SerializeField, Candlelight.PropertyBackingField]
-	private FrameTexture _FrameTexture = FrameTexture.T1;
+	private FrameTexture _FrameTexture = FrameTexture.Black;
 	[SerializeField, Candlelight.PropertyBackingField]
 	private ImageBackground _ImageBackground = ImageBackground.B1;
 	[SerializeField, Candlelight.PropertyBackingField]

@@ -48,7 +48,7 @@ public class FramesManager : Singleton<FramesManager>
 			// Every image is forced into a 1024x1024 texture, whatever its original proportions.
 			var texture = new Texture2D (1024, 1024, www.texture.format, true);
 			www.LoadImageIntoTexture(texture);
-			TextureScale.Bilinear(texture, 1024, 1024);
+			TextureScaler.scale(texture, 1024, 1024);
 			// Only the first frame ever receives the loaded image.
 			this.Frames[0].ImageFront = texture;
 		} 
