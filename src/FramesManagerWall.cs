@@ -73,14 +73,16 @@ public class FramesManagerWall : Singleton<FramesManagerWall>
 
 			Debug.Log("Before " + texture.width + " x " + texture.height);
 
-			int newWidth = 1024;
-			int newHeight = 1024;
+			int newWidth = texture.width;
+			int newHeight = texture.height;
 
 
 			// Downscales only when a side exceeds 1024, keeping proportions, e.g. 4000x3000
 			// becomes 1024x768; a square over 1024 becomes 1024x1024.
 			if (texture.width > 1024 || texture.height > 1024)
 			{
+				newWidth = 1024;
+				newHeight = 1024;
 				if (texture.width > texture.height)
 				{
 					//Scale to 1024 x ?
