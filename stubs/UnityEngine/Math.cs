@@ -210,7 +210,7 @@ namespace UnityEngine
         private static float Degrees(double radians)
         {
             double degrees = Math.Round(radians * 180.0 / Math.PI, 4);
-            return (float)(degrees < 0 ? degrees + 360.0 : degrees);
+            return (float)(degrees < 0 ? degrees + 360.0 : degrees + 0.0);
         }
 
         public override string ToString()
