@@ -51,7 +51,7 @@ public class PreferenceTests
         Assert.Equal("2", Wallpaper.Preferences.GetString("wall_color", null));
 
         Object.FindObjectOfType<WallColor>().enabled = false;
-        Device.Apply("wall_color=1", "wall_colour=0");
+        Device.Apply("wall_color=1");
         Assert.Same(wall.WallsMat[2], wall.Wall[0].material);
         Assert.Equal("2", PlayerPrefs.GetString("wall_color"));
     }

@@ -56,10 +56,11 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A unit box on its transform.
+    /// </summary>
     public class BoxCollider : Component
     {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
     }
 
     public class Camera : Behaviour
@@ -113,19 +114,19 @@ namespace UnityEngine
             foreach (BoxCollider box in Engine.Components().OfType<BoxCollider>().Where(b => b.gameObject.activeInHierarchy))
             {
                 // The ray in the box's own space keeps its parameter, which is the distance in the world.
-                Vector3 origin = box.transform.InverseTransformPoint(ray.origin) - box.center;
-                Vector3 direction = box.transform.InverseTransformPoint(ray.origin + ray.direction) - box.center - origin;
+                Vector3 origin = box.transform.InverseTransformPoint(ray.origin);
+                Vector3 direction = box.transform.InverseTransformPoint(ray.origin + ray.direction) - origin;
                 float near = 0f, far = float.MaxValue;
-                float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z }, half = { box.size.x / 2f, box.size.y / 2f, box.size.z / 2f };
+                float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
                 for (int axis = 0; axis < 3 && near <= far; axis++)
                 {
                     if (d[axis] == 0f)
                     {
-                        if (Math.Abs(o[axis]) > half[axis])
+                        if (Math.Abs(o[axis]) > 0.5f)
                             far = -1f;
                         continue;
                     }
-                    float t1 = (-half[axis] - o[axis]) / d[axis], t2 = (half[axis] - o[axis]) / d[axis];
+                    float t1 = (-0.5f - o[axis]) / d[axis], t2 = (0.5f - o[axis]) / d[axis];
                     near = Math.Max(near, Math.Min(t1, t2));
                     far = Math.Min(far, Math.Max(t1, t2));
                 }

@@ -78,8 +78,7 @@ namespace UnityEngine
         Began,
         Moved,
         Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
@@ -134,7 +133,7 @@ namespace UnityEngine
             _Values[key] = value;
         }
 
-        public static float GetFloat(string key, float defaultValue)
+        public static float GetFloat(string key, float defaultValue = 0f)
         {
             return Get(key, defaultValue);
         }
