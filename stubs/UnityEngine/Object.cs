@@ -117,12 +117,7 @@ namespace UnityEngine
             if (was == activeInHierarchy)
                 return;
             foreach (MonoBehaviour behaviour in Engine.Behaviours(this).ToList())
-            {
-                if (value)
-                    Engine.Activate(behaviour);
-                else
-                    Engine.Deactivate(behaviour);
-            }
+                Engine.Switch(behaviour, value);
         }
     }
 
@@ -160,12 +155,7 @@ namespace UnityEngine
             {
                 _Enabled = value;
                 if (this is MonoBehaviour behaviour && behaviour._Awoken)
-                {
-                    if (value)
-                        Engine.Activate(behaviour);
-                    else
-                        Engine.Deactivate(behaviour);
-                }
+                    Engine.Switch(behaviour, value);
             }
         }
     }
@@ -241,6 +231,14 @@ namespace UnityEngine
             foreach (Transform child in root.transform)
                 foreach (MonoBehaviour behaviour in Behaviours(child.gameObject))
                     yield return behaviour;
+        }
+
+        internal static void Switch(MonoBehaviour behaviour, bool on)
+        {
+            if (on)
+                Activate(behaviour);
+            else
+                Deactivate(behaviour);
         }
 
         internal static void Activate(MonoBehaviour behaviour)
