@@ -4,11 +4,17 @@ using Xunit;
 public class ScreenTests
 {
     [Fact]
-    public void FpsDisplayDrawsBothRatesAndUnlimitedLiftsTheCapUntilTurnedOff()
+    public void FpsDisplayDrawsBothRatesRestartsTheAverageEvery4SecondsAndUnlimitedLiftsTheCap()
     {
-        Device.Launch();
+        Device.Reset();
+        Program.Launch();
+        Engine.RunFrame();
+        float started = Time.time;
         Assert.Matches(@"^\d+ fps$", GUI.Labels[0]);
-        Assert.Matches(@"^\d+ avg fps$", GUI.Labels[1]);
+        Assert.Matches(@"^[1-9]\d* avg fps$", GUI.Labels[1]);
+        while (Time.time < started + 5f && GUI.Labels[1] != "0 avg fps")
+            Engine.RunFrame();
+        Assert.InRange(Time.time, started + 4f, started + 4.5f);
 
         Device.Apply("FPSDisplay.Unlimited=true", "FPSDisplay.FrameRate=45");
         Assert.Equal(0, Application.targetFrameRate);
