@@ -21,10 +21,17 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
+        public int width { get; private set; }
+        public int height { get; private set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         internal Color[] _Pixels;
+
+        internal void Allocate(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            _Pixels = new Color[width * height];
+        }
     }
 
     /// <summary>
@@ -42,9 +49,7 @@ namespace UnityEngine
 
         public bool Resize(int width, int height)
         {
-            this.width = width;
-            this.height = height;
-            _Pixels = new Color[width * height];
+            Allocate(width, height);
             return true;
         }
 
@@ -98,9 +103,7 @@ namespace UnityEngine
     {
         public RenderTexture(int width, int height, int depth)
         {
-            this.width = width;
-            this.height = height;
-            _Pixels = new Color[width * height];
+            Allocate(width, height);
         }
 
         public static RenderTexture active { get; set; }
