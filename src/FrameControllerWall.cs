@@ -26,7 +26,7 @@ public class FrameControllerWall : MonoBehaviour
 	[SerializeField, Candlelight.PropertyBackingField]
 	private bool _ShowFrameNumber = false;
 	[SerializeField, Candlelight.PropertyBackingField]
-	private int _FrameNumber;
+	private int _FrameNumber = 1;
 	[SerializeField, Candlelight.PropertyBackingField]
 	private FrameModel _FrameModel = FrameModel.ModelType1;
 	[SerializeField, Candlelight.PropertyBackingField]

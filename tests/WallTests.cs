@@ -107,8 +107,14 @@ public class WallTests
     [Fact]
     public void OrientationSizeAndNumberApplyToTheFrame()
     {
-        Device.Launch();
+        Device.Reset();
+        Program.Launch();
+        // Frame 1 starts with the number that a frame has before the inspector sets one.
+        WallpaperScene.Serialize(Device.Frame(1), "_FrameNumber", WallpaperScene.Field(typeof(FrameControllerWall), "_FrameNumber").GetValue(new FrameControllerWall()));
+        Program.RunFrames(Program.Frames);
         FramesManagerWall wall = FramesManagerWall.Instance;
+        Assert.Equal("1", Device.Frame(1)._References.Number.text);
+        Assert.Same(wall.Images[0], Device.Frame(1)._References.Image.material);
         FrameControllerWall frame = Device.Frame(2);
         Assert.Equal("2", frame._References.Number.text);
         Assert.Same(wall.Images[1], frame._References.Image.material);
