@@ -41,9 +41,8 @@ public class TapToStartAutoCamera : MonoBehaviour
                 {
                     Ray ray = Camera.main.ScreenPointToRay(Input.touches[0].position);
                     RaycastHit hit;
-                    Physics.Raycast(ray, out hit);
-
-                    _CameraManager.StartCameraClose(hit.point);
+                    if (Physics.Raycast(ray, out hit))
+                        _CameraManager.StartCameraClose(hit.point);
                     _Counter = 1f;
                 }
                 else

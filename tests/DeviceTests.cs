@@ -38,7 +38,7 @@ public class DeviceTests
     }
 
     [Fact]
-    public void HoldMovedFingerOrTwoFingersDoNothing()
+    public void HoldMovedFingerTwoFingersOrATapOnTheSkyDoNothing()
     {
         Device.Launch();
         Transform camera = Camera.main.transform;
@@ -54,6 +54,8 @@ public class DeviceTests
             }
         Input.touches = new Touch[0];
         Program.RunFrames(Program.Frames);
+        // The camera looks 30 degrees up, so the top of the screen shows the sky above the wall.
+        Device.Apply("tilt=0,0.5,-0.87", "tap=270,950");
         Assert.Equal(start, camera.position);
     }
 }
