@@ -28,8 +28,8 @@ public class SetResolution : MonoBehaviour
     {
         // Each frame the current size is compared against the halved size expected for the current
         // orientation, and any mismatch calls SetResolution again.
-        var currentWidth = Screen.currentResolution.width;
-        var currentHeight = Screen.currentResolution.height;
+        var currentWidth = Screen.width;
+        var currentHeight = Screen.height;
 
         CurrentOrientation curOrientation = GetCurrentOrientation();
 
