@@ -17,6 +17,10 @@ public class TextureScaler
         // ReadPixels reads the active render target, which _gpu_scale left set to the scaled
         // RenderTexture.
         result.ReadPixels(texR, 0, 0, true);
+        result.Apply(true);
+        RenderTexture rtt = RenderTexture.active;
+        RenderTexture.active = null;
+        Object.Destroy(rtt);
         return result;
     }
     public static void scale(Texture2D tex, int width, int height, FilterMode mode = FilterMode.Trilinear)
@@ -29,6 +33,9 @@ public class TextureScaler
         // Reads from the render target that _gpu_scale left active, then uploads with mipmaps.
         tex.ReadPixels(texR, 0, 0, true);
         tex.Apply(true);
+        RenderTexture rtt = RenderTexture.active;
+        RenderTexture.active = null;
+        Object.Destroy(rtt);
     }
 
     /// <summary>

@@ -40,6 +40,14 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// Unloads the object at once.
+        /// </summary>
+        public static void Destroy(Object obj)
+        {
+            obj._Unloaded = true;
+        }
+
+        /// <summary>
         /// As in the engine, an unloaded object compares equal to null.
         /// </summary>
         public static bool operator ==(Object a, Object b)
