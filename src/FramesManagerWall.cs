@@ -107,6 +107,7 @@ public class FramesManagerWall : Singleton<FramesManagerWall>
 			GC.Collect();
 			CanvasLoading = false;
 		}
+		www.Dispose();
 	}
 
 	public bool CanvasLoading
