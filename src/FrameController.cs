@@ -88,7 +88,7 @@ public class FrameController : MonoBehaviour {
 			_References.ImageBack.material = FramesManager.Instance.ImagesBack[(int) value];
 			ImageBack=_ImageBack;
 
-			// Enum is zero-based while the label is one-based, e.g. N1 at index 0 shows "1".
+			// Enum is zero-based while the label is one-based, e.g. Frame1 at index 0 shows "1".
 			_References.NumberFront.text = ((int) value + 1).ToString();
 			_References.NumberBack.text = ((int) value + 1).ToString();
 		}
