@@ -18,7 +18,7 @@ namespace LiveWallpaper.Preferences
         {
             // frameIndex counts from 1, so frame 1 is Frames[0]. The text must parse to an
             // ImageBackground value.
-            Singleton<FramesManagerWall>.Instance.Frames[frameIndex - 1].ImageBackground = (ImageBackground)int.Parse(value);
+            FramesManagerWall.Instance.Frames[frameIndex - 1].ImageBackground = (ImageBackground)int.Parse(value);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace LiveWallpaper.Preferences
         {
             // frameIndex counts from 1. The text is the enum number, for example "2" gives
             // ModelType3.
-            Singleton<FramesManagerWall>.Instance.Frames[frameIndex - 1].FrameModel = (FrameModel)int.Parse(value);
+            FramesManagerWall.Instance.Frames[frameIndex - 1].FrameModel = (FrameModel)int.Parse(value);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace LiveWallpaper.Preferences
         protected override void OnPreferenceChanged(string value)
         {
             // frameIndex counts from 1. The text is the enum number, for example "3" gives Gold.
-            Singleton<FramesManagerWall>.Instance.Frames[frameIndex - 1].FrameTexture = (FrameTexture)int.Parse(value);
+            FramesManagerWall.Instance.Frames[frameIndex - 1].FrameTexture = (FrameTexture)int.Parse(value);
         }
     }
 }

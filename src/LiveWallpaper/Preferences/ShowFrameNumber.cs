@@ -16,7 +16,7 @@ namespace LiveWallpaper.Preferences
         {
             // Passed to the FramesManagerWall singleton, which has to exist when this first
             // applies.
-            Singleton<FramesManagerWall>.Instance.ShowFrameNumber = value;
+            FramesManagerWall.Instance.ShowFrameNumber = value;
         }
     }
 }

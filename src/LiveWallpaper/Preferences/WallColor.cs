@@ -15,7 +15,7 @@ namespace LiveWallpaper.Preferences
         protected override void OnPreferenceChanged(string value)
         {
             // The text is a wall color index and must parse as an int.
-            Singleton<FramesManagerWall>.Instance.SetWallColor(int.Parse(value));
+            FramesManagerWall.Instance.SetWallColor(int.Parse(value));
         }
     }
 }

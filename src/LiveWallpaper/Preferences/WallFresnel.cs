@@ -15,7 +15,7 @@ namespace LiveWallpaper.Preferences
         protected override void OnPreferenceChanged(string value)
         {
             // The text is a fresnel index and must parse as an int.
-            Singleton<FramesManagerWall>.Instance.SetWallFresnel(int.Parse(value));
+            FramesManagerWall.Instance.SetWallFresnel(int.Parse(value));
         }
     }
 }

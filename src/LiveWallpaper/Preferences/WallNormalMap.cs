@@ -15,7 +15,7 @@ namespace LiveWallpaper.Preferences
         protected override void OnPreferenceChanged(string value)
         {
             // The text is a normal map index and must parse as an int.
-            Singleton<FramesManagerWall>.Instance.SetWallNormalMap(int.Parse(value));
+            FramesManagerWall.Instance.SetWallNormalMap(int.Parse(value));
         }
     }
 }

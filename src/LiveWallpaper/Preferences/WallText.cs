@@ -17,7 +17,7 @@ namespace LiveWallpaper.Preferences
         protected override void OnPreferenceChanged(string value)
         {
             // textIndex counts from 1, so text 1 is WallText[0]. The string is shown as is.
-            Singleton<FramesManagerWall>.Instance.WallText[textIndex - 1].text = value;
+            FramesManagerWall.Instance.WallText[textIndex - 1].text = value;
         }
     }
 }
