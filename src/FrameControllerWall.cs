@@ -194,7 +194,7 @@ public class FrameControllerWall : MonoBehaviour
 		if (_Image == null)
 			return;
 
-		var ratio = (float)_Image.width / (float)_Image.height;
+		var ratio = (float)_Image.width / _Image.height;
 		switch (this._FrameOrientation)
 		{
 		case FrameOrientation.Vertical:

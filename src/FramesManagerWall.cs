@@ -86,14 +86,14 @@ public class FramesManagerWall : Singleton<FramesManagerWall>
 				if (texture.width > texture.height)
 				{
 					//Scale to 1024 x ?
-					float scaleRatio = (float)1024 / (float)texture.width;
-					newHeight = (int)((float)texture.height * scaleRatio);
+					float scaleRatio = 1024f / texture.width;
+					newHeight = (int)(texture.height * scaleRatio);
 				}
 				else if (texture.width < texture.height)
 				{
 					//Scale to height at 1024 x ?
-					float scaleRatio = (float)1024 / (float)texture.height;
-					newWidth = (int)((float)texture.width * scaleRatio);
+					float scaleRatio = 1024f / texture.height;
+					newWidth = (int)(texture.width * scaleRatio);
 				}
 			}
 

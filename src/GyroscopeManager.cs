@@ -6,7 +6,7 @@ public static class GyroscopeManager
 	/// <summary>
 	/// Shared static offset; every reader sees the same value.
 	/// </summary>
-	public static  Vector2 GyroDisplacement = new UnityEngine.Vector2(0f, -0.5f);
+	public static  Vector2 GyroDisplacement = new Vector2(0f, -0.5f);
 
 	
 }

@@ -11,7 +11,7 @@ public class PlayerPrefsBool
 	
 	public static bool GetBool(string name){
 		// Any stored value other than 1 reads as false, and a missing key reads as false.
-		return PlayerPrefs.GetInt (name) == 1 ? true : false;
+		return PlayerPrefs.GetInt (name) == 1;
 	}
 	
 	

@@ -71,8 +71,8 @@ public class TextureScaler
         Texture2D result = new Texture2D(targetWidth, targetHeight, source.format, true);
         // Only mip level 0 is filled here, and Apply() rebuilds the other levels.
         Color[] rpixels = result.GetPixels(0);
-        float incX = 1.0f / (float)targetWidth;
-        float incY = 1.0f / (float)targetHeight;
+        float incX = 1.0f / targetWidth;
+        float incY = 1.0f / targetHeight;
         for (int px = 0; px < rpixels.Length; px++)
         {
             // Pixels are row by row. With a 4x4 target, px 6 is column 2, row 1, sampled at u 0.5,

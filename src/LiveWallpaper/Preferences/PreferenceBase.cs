@@ -15,7 +15,7 @@ namespace LiveWallpaper.Preferences
     public abstract class PreferenceBase<T> : MonoBehaviour
     {
         [SerializeField]
-        [PropertyBackingFieldAttribute]
+        [PropertyBackingField]
         protected T _DefaultValue;
 
         protected abstract string _PreferenceKey { get; }
@@ -143,11 +143,11 @@ namespace LiveWallpaper.Preferences
             object newValue = null;
             if (typeof(T).Equals(typeof(int)))
             {
-                newValue = LostPolygon.uLiveWallpaper.LiveWallpaper.Preferences.GetInt(key, (int)0);
+                newValue = LostPolygon.uLiveWallpaper.LiveWallpaper.Preferences.GetInt(key, 0);
             }
             else if (typeof(T).Equals(typeof(float)))
             {
-                newValue = LostPolygon.uLiveWallpaper.LiveWallpaper.Preferences.GetFloat(key, (float)0);
+                newValue = LostPolygon.uLiveWallpaper.LiveWallpaper.Preferences.GetFloat(key, 0f);
             }
             else if (typeof(T).Equals(typeof(bool)))
             {

@@ -24,7 +24,7 @@ namespace LiveWallpaper.Preferences
         {
             // Finds the first active CameraLookAround. It must be in the scene before this Awake
             // runs.
-            _CameraLookAround = UnityEngine.Object.FindObjectOfType<CameraLookAround>();
+            _CameraLookAround = FindObjectOfType<CameraLookAround>();
         }
     }
 }
