@@ -33,10 +33,10 @@ public class FramesManagerWall : Singleton<FramesManagerWall>
 		// null entry.
 		Frames = new FrameControllerWall[transform.childCount];
 
-		for ( int GO = 0; GO < transform.childCount; GO++){
+		for ( int child = 0; child < transform.childCount; child++){
 
 
-			Frames[GO] = transform.GetChild(GO).GetComponent<FrameControllerWall>();
+			Frames[child] = transform.GetChild(child).GetComponent<FrameControllerWall>();
 		}
 
 	}
@@ -118,8 +118,8 @@ public class FramesManagerWall : Singleton<FramesManagerWall>
 	public void SetWallColor(int index)
 	{
 		// index selects from WallsMat and must be in range.
-		foreach(MeshRenderer W in Wall)
-			W.material = WallsMat[index];
+		foreach(MeshRenderer wall in Wall)
+			wall.material = WallsMat[index];
 
 	}
 
@@ -130,37 +130,37 @@ public class FramesManagerWall : Singleton<FramesManagerWall>
         {
             // Both the palette and the materials on the walls are updated, so the setting holds
             // after a later colour change.
-            foreach (Material mWall in WallsMat)
+            foreach (Material wallMaterial in WallsMat)
             {
-                mWall.SetFloat("_Fresnel", 0);
+                wallMaterial.SetFloat("_Fresnel", 0);
             }
-            foreach (MeshRenderer W in Wall)
+            foreach (MeshRenderer wall in Wall)
             {
-                W.sharedMaterial.SetFloat("_Fresnel", 0);
+                wall.sharedMaterial.SetFloat("_Fresnel", 0);
             }
 
         } 
         else
         {
-            foreach (Material mWall in WallsMat)
+            foreach (Material wallMaterial in WallsMat)
             {
-                mWall.SetFloat("_Fresnel", 1);
+                wallMaterial.SetFloat("_Fresnel", 1);
             }
-            foreach (MeshRenderer W in Wall)
+            foreach (MeshRenderer wall in Wall)
             {
-                W.sharedMaterial.SetFloat("_Fresnel", 1);
+                wall.sharedMaterial.SetFloat("_Fresnel", 1);
             }
         }
     }
 
     public void SetWallNormalMap(int index)
 	{
-		foreach (Material mWall in WallsMat)
+		foreach (Material wallMaterial in WallsMat)
 		{
-			mWall.SetTexture("_BumpMap", WallsNormals[index]);
+			wallMaterial.SetTexture("_BumpMap", WallsNormals[index]);
 		}
-		foreach(MeshRenderer W in Wall)
-			W.sharedMaterial.SetTexture ("_BumpMap", WallsNormals [index]);
+		foreach(MeshRenderer wall in Wall)
+			wall.sharedMaterial.SetTexture ("_BumpMap", WallsNormals [index]);
 
 	}
 }
