@@ -76,7 +76,7 @@ public class SetResolution : MonoBehaviour
     /// </summary>
     CurrentOrientation GetCurrentOrientation()
     {
-        if (Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight)
+        if (Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight)
         {
             return CurrentOrientation.Landscape;
         }
