@@ -33,10 +33,10 @@ public class FramesManagerWall : Singleton<FramesManagerWall>
 		// null entry.
 		Frames = new FrameControllerWall[transform.childCount];
 
-		for ( int child = 0; child < transform.childCount; child++){
+		for ( int i = 0; i < transform.childCount; i++){
 
 
-			Frames[child] = transform.GetChild(child).GetComponent<FrameControllerWall>();
+			Frames[i] = transform.GetChild(i).GetComponent<FrameControllerWall>();
 		}
 
 	}
