@@ -317,8 +317,11 @@ namespace UnityEngine
             if (Application.targetFrameRate > 0)
             {
                 double next = _LastFrame + 1.0 / Application.targetFrameRate;
-                while (_Clock.Elapsed.TotalSeconds < next)
-                    System.Threading.Thread.Sleep(TimeSpan.FromSeconds(next - _Clock.Elapsed.TotalSeconds));
+                // The clock is read once per pass: a deadline passed between two reads could give a
+                // wait of -1 ms, which Thread.Sleep takes as forever.
+                double wait;
+                while ((wait = next - _Clock.Elapsed.TotalSeconds) > 0)
+                    System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
             }
             double now = _Clock.Elapsed.TotalSeconds;
             Time.deltaTime = (float)(now - _LastFrame);
